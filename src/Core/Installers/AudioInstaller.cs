@@ -1,12 +1,17 @@
 using Game.Audio;
+using UnityEngine;
 using Zenject;
 
 namespace Game.Core.Installers
 {
     public class AudioInstaller : MonoInstaller
     {
+        [SerializeField] private AudioStorageSO _audioStorage;
+
         public override void InstallBindings()
-        {            
+        {
+            Container.Bind<AudioStorageSO>().FromInstance(_audioStorage).AsSingle();
+
             // Only the presenters' interfaces are bound, so they are resolved through those, for
             // example as game listeners.
             Container

@@ -29,6 +29,8 @@ namespace Game.Core.Installers
                 .FromComponentInHierarchy(includeInactive: true)
                 .AsCached()
                 .NonLazy();
+
+            Container.BindInterfacesTo<PermanentParticle>().FromComponentsInHierarchy(includeInactive: true).AsCached();
         }
     }
 }

@@ -1,12 +1,15 @@
 using cherrydev;
 using Game.Gameplay.DialogSystem;
+using Game.Gameplay.Hero;
 using Game.Gameplay.Interaction;
 using Game.Gameplay.Player;
 using Game.Gameplay.ResourcesStorage;
+using Game.Gameplay.WorldPlaces;
 using Game.GameEngine;
 using Game.Meta;
 using Game.Meta.Quests;
 using Game.UI;
+using Game.UI.CompassBar;
 using Modules.BaseUI;
 using Zenject;
 
@@ -122,6 +125,22 @@ namespace Game.Core.Installers
                 .FromComponentInHierarchy(includeInactive: true)
                 .AsCached()
                 .NonLazy();
+
+            Container.Bind<HudService>().FromComponentInHierarchy(includeInactive: true).AsCached();
+            Container.Bind<Compass>().FromComponentInHierarchy(includeInactive: true).AsCached();
+
+            // World places: the plain interactors are shared, and every place component is a game
+            // listener.
+            Container.Bind<WorldPlaceInteractor>().AsCached();
+            Container.Bind<WorldPlaceVisitInteractor>().AsCached();
+            Container.BindInterfacesAndSelfTo<WorldPlaceVisitor>().AsCached().NonLazy();
+            Container.Bind<WorldPlaceService>().FromComponentInHierarchy(includeInactive: true).AsCached();
+            Container.BindInterfacesTo<WorldPlaceInstaller>().FromComponentInHierarchy(includeInactive: true).AsCached();
+            Container.BindInterfacesTo<BaseInteractComponent>().FromComponentsInHierarchy(includeInactive: true).AsCached();
+            Container.BindInterfacesTo<WorldPlaceAddItemComponent>().FromComponentsInHierarchy(includeInactive: true).AsCached();
+            Container.BindInterfacesTo<WorldPlaceBringItemComponent>().FromComponentsInHierarchy(includeInactive: true).AsCached();
+            Container.Bind<CannonPlace>().FromComponentInHierarchy(includeInactive: true).AsCached();
+            Container.BindInterfacesAndSelfTo<HelicopterController>().FromComponentInHierarchy(includeInactive: true).AsCached();
         }
     }
 }

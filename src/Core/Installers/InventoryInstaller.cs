@@ -34,6 +34,9 @@ namespace Game.Core.Installers
                 .FromComponentInHierarchy(includeInactive: true)
                 .AsCached()
                 .NonLazy();
+
+            // Keys 1 to 4 and the wheel are read on the game's update.
+            Container.BindInterfacesTo<InventoryInputHandler>().AsCached();
         }
     }
 }

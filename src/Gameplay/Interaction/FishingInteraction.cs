@@ -48,7 +48,7 @@ namespace Game.Gameplay.Interaction
             // Fishing only pays out while the inventory lacks the item, so repeated use cannot add
             // duplicates.
             var item = _inventory.FindItem(_config.Item.Name);
-            if (item == null)
+            if (!item)
             {
                 _worldPlaceInteractComponent.Deactivate();
                 // The place is popped from the player's stack so the prompt disappears right after

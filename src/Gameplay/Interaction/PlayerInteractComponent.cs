@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Zenject;
 using Game.Audio;
-using UnityEngine.Serialization;
 
 namespace Game.Gameplay.Interaction
 {

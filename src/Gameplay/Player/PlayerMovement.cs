@@ -1,4 +1,3 @@
-using Cinemachine.Utility;
 using Game.Audio;
 using Game.GameEngine;
 using UnityEngine;

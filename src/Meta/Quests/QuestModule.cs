@@ -1,4 +1,3 @@
-using Game.Common.Configuration;
 using Modules.GameManagement;
 using UnityEngine;
 using Zenject;

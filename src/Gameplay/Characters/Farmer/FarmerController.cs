@@ -70,6 +70,8 @@ namespace Game.Gameplay.Characters.Farmer
 
         private void TimerOnOnEnded()
         {
+            _state = _component.Play(_digging, _transitDuration);
+            _state.Events.endEvent.callback += OnFinishDigging;
         }
 
         private void OnFinishDigging()

@@ -1,4 +1,5 @@
 using Game.Meta.Quests.Content.FireToCupola;
+using Game.Meta.Quests.UI;
 using UnityEngine;
 using Zenject;
 
@@ -30,6 +31,10 @@ namespace Game.Meta.Quests.Core
             
             Container.BindInterfacesAndSelfTo<CannonQuestCupolaController>().FromComponentInHierarchy().AsCached().NonLazy();
             Container.BindInterfacesAndSelfTo<HoleTriggerSensor>().FromComponentInHierarchy().AsCached().NonLazy();
+
+            Container.Bind<QuestListView>().FromComponentInHierarchy().AsCached();
+            Container.BindInterfacesTo<QuestViewObserver>().AsCached();
+            Container.BindInterfacesTo<QuestViewStartObserver>().AsCached();
         }
     }
 }

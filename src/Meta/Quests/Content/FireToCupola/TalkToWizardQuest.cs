@@ -1,7 +1,6 @@
 using cherrydev;
 using Game.Core;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Zenject;
 
 namespace Game.Meta.Quests.Content.FireToCupola

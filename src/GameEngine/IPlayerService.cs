@@ -1,0 +1,7 @@
+namespace Game.GameEngine
+{
+    public interface IPlayerService
+    {
+        Player GetPlayer();
+    }
+}

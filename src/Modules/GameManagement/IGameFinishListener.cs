@@ -1,0 +1,7 @@
+namespace Modules.GameManagement
+{
+    public interface IGameFinishListener : IGameListener
+    {
+        void FinishGame();
+    }
+}

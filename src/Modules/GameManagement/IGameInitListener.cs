@@ -1,0 +1,7 @@
+namespace Modules.GameManagement
+{
+    public interface IGameInitListener : IGameListener
+    {
+        void InitGame();
+    }
+}

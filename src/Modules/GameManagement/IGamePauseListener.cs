@@ -1,0 +1,7 @@
+namespace Modules.GameManagement
+{
+    public interface IGamePauseListener : IGameListener
+    {
+        void PauseGame();
+    }
+}

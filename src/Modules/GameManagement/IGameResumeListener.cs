@@ -1,0 +1,7 @@
+namespace Modules.GameManagement
+{
+    public interface IGameResumeListener : IGameListener
+    {
+        void ResumeGame();
+    }
+}

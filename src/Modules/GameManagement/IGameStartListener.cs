@@ -1,0 +1,7 @@
+namespace Modules.GameManagement
+{
+    public interface IGameStartListener : IGameListener
+    {
+        void StartGame();
+    }
+}

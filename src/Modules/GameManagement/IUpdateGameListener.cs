@@ -1,0 +1,7 @@
+namespace Modules.GameManagement
+{
+    public interface IUpdateGameListener : IGameListener
+    {
+        void OnUpdate(float deltaTime);
+    }
+}

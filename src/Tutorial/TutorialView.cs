@@ -1,0 +1,11 @@
+using Modules.BaseUI;
+
+namespace Game.Tutorial
+{
+    /// <summary>
+    /// The tutorial HUD panel.
+    /// </summary>
+    public class TutorialView : HudView
+    {
+    }
+}
