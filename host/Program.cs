@@ -79,7 +79,7 @@ namespace Host
                 lines.Add($"comic: {world.Comic.Get<Image>("_page").sprite.name} (Return turns the page)");
             if (world.Dialog.IsDialogStarted)
                 lines.Add("dialog: " + Dialog(world.Dialog.CurrentNode));
-            if (world.Interaction.gameObject.activeSelf)
+            if (world.Interaction.gameObject.activeSelf && Text(world.Interaction, "interactionKeyLabel") != "")
                 lines.Add($"prompt: [{Text(world.Interaction, "interactionKeyLabel")}] {Text(world.Interaction, "interactionDescriptionLabel")}");
             if (world.InventoryView.gameObject.activeSelf)
                 lines.Add("inventory: " + string.Join(" | ", world.InventoryView.Get<System.Collections.Generic.List<InventoryItemCell>>("_cells")
@@ -90,11 +90,15 @@ namespace Host
                     .Select(view => view.GetComponent<TMP_Text>().text)));
             if (world.Compass.gameObject.activeSelf)
                 lines.Add("compass: " + string.Join(" | ", Children(world.Compass.Get<RectTransform>("_bar"))
-                    .Select(icon => $"{icon.name} {((RectTransform)icon.transform).anchoredPosition.x:0}")));
+                    .Select(icon => $"{icon.name} {Mathf.RoundToInt(((RectTransform)icon.transform).anchoredPosition.x)}")));
             if (world.Tutorial.gameObject.activeSelf)
                 lines.Add("tutorial: " + world.Tutorial.GetComponentInChildren<TMP_Text>().text);
             if (world.PhraseBubble.gameObject.activeSelf)
                 lines.Add("villager says: " + world.PhraseBubble.GetComponentInChildren<TMP_Text>().text);
+            lines.Add($"world: dome {(world.BrokenDome.activeSelf ? "broken" : "whole")}" +
+                      (world.Helicopter.gameObject.activeSelf ? $", helicopter at {world.Helicopter.transform.position}" : "") +
+                      $", farmer {world.FarmerAnimancer.CurrentState?.Clip.name}, windmill speed {world.Windmill.Speed}" +
+                      $", smoke {(world.Smoke.isPlaying ? "on" : "off")}");
             var clip = world.Player.GetComponent<Animancer.AnimancerComponent>().CurrentState?.Clip.name ?? "none";
             lines.Add($"player: {world.Player.transform.position} {clip}");
             return string.Join(Environment.NewLine, lines);

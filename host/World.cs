@@ -144,7 +144,8 @@ namespace Host
             Player.MovementInput = go.GetComponent<PlayerMovementInput>();
             Player.CameraController = go.GetComponent<PlayerCameraController>();
             Player.Set("_triggerComponent", go.GetComponent<TriggerComponent>());
-            go.GetComponent<PlayerMovement>().Set("_player", Player);
+            // A jump of about a metre: the movement scales the vertical speed by its move speed.
+            go.GetComponent<PlayerMovement>().Set("_player", Player).Set("jumpSpeed", 0.2f);
             go.GetComponent<PlayerController>().Set("_player", Player);
             var animancer = go.GetComponent<AnimancerComponent>();
             foreach (var clip in new[] { "MainHero_Run", "MainHero_Idle", "MainHero_Jump2", "MainHero_Fly", "MainHero_Fire" })
@@ -317,7 +318,7 @@ namespace Host
                 .Set("_answerNode", answers).Set("_sentenceNode", Sentence(speaker, offer, null, keyFunction));
             _offers[chain] = offerAnswer;
             owner.AddComponent<DialogStartQuestObserver>().Set("_answerDialogComponent", offerAnswer).Set("_chainQuestConfig", chain);
-            var handOver = owner.AddComponent<AnswerDialogComponent>().Set("_text", $"Here is your {item.ToLower()}.")
+            var handOver = owner.AddComponent<AnswerDialogComponent>().Set("_text", $"Here you are: the {item.ToLower()}.")
                 .Set("_answerNode", answers)
                 .Set("_sentenceNode", Sentence(speaker, $"Thank you! Take this {reward.ToLower()}.", null, bring.ToString()));
             owner.AddComponent<AnswerDialogQuest>().Set("_answerDialogComponent", handOver).Set("_questType", bring)
@@ -341,10 +342,9 @@ namespace Host
             place.AddComponent<T>().Set("WorldPlaceObject", place.GetComponent<WorldPlaceObject>())
                 .Set("_baseInteractionConfig", _useConfig).Set("_canInteract", canInteract);
 
-        /// <summary>The place where the item is brought: it takes only that item in hand.</summary>
-        private void BringPlace(string name, WorldPlaceType type, Vector3 position, DialogNodeGraph graph, QuestType bring, string item)
+        /// <summary>Where the item is brought: the place takes only that item in hand.</summary>
+        private void Bring(GameObject place, DialogNodeGraph graph, QuestType bring, string item)
         {
-            var place = Place(name, type, position);
             var dialog = Interact<WorldPlaceItemDialogComponent>(place).Set("_config", Items[item]).Set("_dialogNodeGraph", graph);
             place.AddComponent<WorldPlaceBringItemComponent>().Set("_questType", bring).Set("_itemConfig", Items[item])
                 .Set("_baseInteractComponent", dialog);
@@ -357,6 +357,7 @@ namespace Host
             var go = Make(item, position, null, typeof(SphereCollider), typeof(InventoryItemInteraction));
             go.layer = InteractableLayer;
             go.GetComponent<SphereCollider>().center = new Vector3(0, 1.5f, 0);
+            go.GetComponent<SphereCollider>().radius = 1f;
             go.GetComponent<InventoryItemInteraction>().Set("_itemConfig", Items[item]).Set("_interactionConfig", _pickupConfig);
             return go;
         }
@@ -377,7 +378,7 @@ namespace Host
             farmer.GetComponent<NPCDialogStarter>().Set("dialogGraph", farmerGraph).Set("interactionKey", KeyCode.E);
             Chain("Farmer", farmerAnswers, farmer, "FarmerQuest", QuestType.Farmer_GetApple, QuestType.Farmer_BringApple,
                 WorldPlaceType.Farmer, "Apple", "Gunpowder", "Bring me an apple from the orchard, and the gunpowder is yours.");
-            BringPlace("Farmer's barn", WorldPlaceType.Farmer, new Vector3(-8, 0, 13), farmerGraph, QuestType.Farmer_BringApple, "Apple");
+            Bring(Place("Farmer's barn", WorldPlaceType.Farmer, new Vector3(-8, 0, 13)), farmerGraph, QuestType.Farmer_BringApple, "Apple");
             Pickup("Apple", new Vector3(-8, 0, 24));
             farmer.AddComponent<AnswerQuestObserver>().Set("_answerDialogQuest", farmer.GetComponent<AnswerDialogQuest>())
                 .Set("_itemConfig", Items["Apple"]);
@@ -388,9 +389,7 @@ namespace Host
             Interact<DialogComponent>(seller).Set("_questDialog", sellerGraph);
             Chain("Seller", sellerAnswers, seller, "SellerQuest", QuestType.Seller_GetPants, QuestType.Seller_BringPants,
                 WorldPlaceType.Seller, "Pants", "Cannonball", "My pants are drying by the river; bring them and the cannonball is yours.");
-            var sellerBring = Interact<WorldPlaceItemDialogComponent>(seller).Set("_config", Items["Pants"]).Set("_dialogNodeGraph", sellerGraph);
-            seller.AddComponent<WorldPlaceBringItemComponent>().Set("_questType", QuestType.Seller_BringPants)
-                .Set("_itemConfig", Items["Pants"]).Set("_baseInteractComponent", sellerBring);
+            Bring(seller, sellerGraph, QuestType.Seller_BringPants, "Pants");
             Pickup("Pants", new Vector3(8, 0, 24));
 
             // The blacksmith's chain: the bear's skin comes from a place, and the gold quest that
@@ -409,7 +408,7 @@ namespace Host
             var bringGold = Quest(Asset<BringItemQuestConfig>("Blackmith_BringGold"), QuestType.Blackmith_BringGold, "Bring the gold to the blacksmith");
             bringGold.WorldPlaceType = WorldPlaceType.Blacksmith;
             bringGold.ItemConfig = Items["Gold"];
-            BringPlace("Anvil", WorldPlaceType.Blacksmith, new Vector3(0, 0, 11), smithGraph, QuestType.Blacksmith_BringBear, "Bear skin");
+            Bring(smith, smithGraph, QuestType.Blacksmith_BringBear, "Bear skin");
             Pickup("Gold", new Vector3(16, 0, 24));
             var bear = Place("Bear", WorldPlaceType.Bear, new Vector3(-16, 0, 24));
             HuntPlace(bear);
@@ -425,6 +424,7 @@ namespace Host
             var poster = Make("Poster", new Vector3(16, 0, 0), null, typeof(SphereCollider), typeof(BaseItemInteraction), typeof(PosterAudio));
             poster.layer = InteractableLayer;
             poster.GetComponent<SphereCollider>().center = new Vector3(0, 1.5f, 0);
+            poster.GetComponent<SphereCollider>().radius = 1f;
             poster.GetComponent<BaseItemInteraction>().Set("_interactionConfig", Asset<ItemInteractionConfig>("Read"))
                 .Set("_canInteract", true);
             poster.GetComponent<BaseItemInteraction>().Get<ItemInteractionConfig>("_interactionConfig").Description = "Read the poster";
