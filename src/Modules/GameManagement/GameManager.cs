@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -16,54 +17,24 @@ namespace Modules.GameManagement
             _listeners.Add(listener);
         }
 
-        public void InitGame()
+        public void InitGame() => Notify<IGameInitListener>(listener => listener.InitGame());
+
+        public void StartGame() => Notify<IGameStartListener>(listener => listener.StartGame());
+
+        public void FinishGame() => Notify<IGameFinishListener>(listener => listener.FinishGame());
+
+        public void PauseGame() => Notify<IGamePauseListener>(listener => listener.PauseGame());
+
+        public void ResumeGame() => Notify<IGameResumeListener>(listener => listener.ResumeGame());
+
+        public void OnUpdate(float deltaTime) => Notify<IUpdateGameListener>(listener => listener.OnUpdate(deltaTime));
+
+        private void Notify<T>(Action<T> call)
         {
-            foreach (var listener in Listeners<IGameInitListener>())
+            foreach (var listener in _listeners.OfType<T>().ToList())
             {
-                listener.InitGame();
+                call(listener);
             }
         }
-
-        public void StartGame()
-        {
-            foreach (var listener in Listeners<IGameStartListener>())
-            {
-                listener.StartGame();
-            }
-        }
-
-        public void FinishGame()
-        {
-            foreach (var listener in Listeners<IGameFinishListener>())
-            {
-                listener.FinishGame();
-            }
-        }
-
-        public void PauseGame()
-        {
-            foreach (var listener in Listeners<IGamePauseListener>())
-            {
-                listener.PauseGame();
-            }
-        }
-
-        public void ResumeGame()
-        {
-            foreach (var listener in Listeners<IGameResumeListener>())
-            {
-                listener.ResumeGame();
-            }
-        }
-
-        public void OnUpdate(float deltaTime)
-        {
-            foreach (var listener in Listeners<IUpdateGameListener>())
-            {
-                listener.OnUpdate(deltaTime);
-            }
-        }
-
-        private List<T> Listeners<T>() => _listeners.OfType<T>().ToList();
     }
 }
