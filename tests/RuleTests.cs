@@ -162,6 +162,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RefusingTheWizardShowsTheBadEndingThenTheEndMenu()
+        {
+            Play("the wizard");
+            Do("key Return", "answer 2");
+            Assert.Equal("bad ending comic, page 1", World.Comic.Get<UnityEngine.UI.Image>("_page").sprite.name);
+            Assert.Contains("ChooseBadEnd", Output());
+            Do("key Return");
+            Assert.Equal(Modules.BaseUI.MenuType.GameEnd, World.MenuService.GetCurrentMenu);
+        }
+
+        [Fact]
         public void GameManagerHandsEachCallToItsKindOfListenerOnly()
         {
             var manager = new GameObject("Manager").AddComponent<GameManager>();
