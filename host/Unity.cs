@@ -12,26 +12,21 @@ namespace Host
     {
         public static T Set<T>(this T target, string field, object value)
         {
-            for (var type = target.GetType(); type != null; type = type.BaseType)
-            {
-                var info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic |
-                                                BindingFlags.DeclaredOnly);
-                if (info == null)
-                    continue;
-                info.SetValue(target, value);
-                return target;
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
+            Field(target, field).SetValue(target, value);
+            return target;
         }
 
-        public static T Get<T>(this object target, string field)
+        public static T Get<T>(this object target, string field) => (T)Field(target, field).GetValue(target);
+
+        /// <summary>The field of that name on the object's class or a base class, private ones too.</summary>
+        private static FieldInfo Field(object target, string field)
         {
             for (var type = target.GetType(); type != null; type = type.BaseType)
             {
                 var info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic |
                                                 BindingFlags.DeclaredOnly);
                 if (info != null)
-                    return (T)info.GetValue(target);
+                    return info;
             }
             throw new MissingFieldException(target.GetType().Name, field);
         }

@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public static bool IsLoaded { get; private set; }
         public static float Time { get; private set; }
-        public static int FrameCount { get; private set; }
 
         internal static IEnumerable<GameObject> SceneObjects => Scene.ToList();
 
@@ -30,7 +29,6 @@ namespace UnityEngine
             Input.Clear();
             IsLoaded = false;
             Time = 0f;
-            FrameCount = 0;
         }
 
         /// <summary>Takes an object and its children out of the scene: it is an asset (a prefab).</summary>
@@ -70,7 +68,6 @@ namespace UnityEngine
                 behaviour.Send("Update");
             Physics.Step(FrameTime);
             Time += FrameTime;
-            FrameCount++;
             foreach (var entry in Doomed.Where(entry => entry.time <= Time).ToList())
             {
                 Doomed.Remove(entry);

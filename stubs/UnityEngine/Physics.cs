@@ -13,8 +13,6 @@ namespace UnityEngine
 
         internal bool IsLive => enabled && gameObject.activeInHierarchy && Engine.InScene(gameObject);
 
-        internal abstract Vector3 ClosestPoint(Vector3 point);
-
         internal abstract float RayDistance(Ray ray);
 
         internal abstract bool Overlaps(Vector3 center, float radius);
@@ -28,12 +26,6 @@ namespace UnityEngine
         public float radius = 0.5f;
 
         internal Vector3 Center => transform.position + center;
-
-        internal override Vector3 ClosestPoint(Vector3 point)
-        {
-            var offset = point - Center;
-            return offset.magnitude <= radius ? point : Center + offset.normalized * radius;
-        }
 
         internal override bool Overlaps(Vector3 point, float reach) => (point - Center).magnitude <= radius + reach;
 
@@ -61,7 +53,7 @@ namespace UnityEngine
         private Vector3 Min => transform.position + center - size * 0.5f;
         private Vector3 Max => transform.position + center + size * 0.5f;
 
-        internal override Vector3 ClosestPoint(Vector3 point) =>
+        private Vector3 ClosestPoint(Vector3 point) =>
             new Vector3(Mathf.Clamp(point.x, Min.x, Max.x), Mathf.Clamp(point.y, Min.y, Max.y),
                 Mathf.Clamp(point.z, Min.z, Max.z));
 
@@ -93,10 +85,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A sphere of half its height around its centre, that walks on the plane y = 0.</summary>
+    /// <summary>A sphere of radius 1 around its centre a metre up, that walks on the plane y = 0.</summary>
     public class CharacterController : SphereCollider
     {
-        public float height = 2f;
         public bool isGrounded { get; private set; }
 
         public CharacterController()
@@ -178,10 +169,10 @@ namespace UnityEngine
                 body.transform.position += body.velocity * deltaTime;
 
             var colliders = Colliders(~0).ToList();
+            var bodies = colliders.Where(c => c is CharacterController || c.GetComponent<Rigidbody>() != null).ToList();
             var now = new HashSet<(Collider, Collider)>();
             foreach (var trigger in colliders.Where(c => c.isTrigger))
-                foreach (var body in colliders.Where(c => c.gameObject != trigger.gameObject &&
-                                                          (c is CharacterController || c.GetComponent<Rigidbody>() != null)))
+                foreach (var body in bodies.Where(body => body.gameObject != trigger.gameObject))
                     if (trigger.Overlaps(body))
                         now.Add((trigger, body));
 

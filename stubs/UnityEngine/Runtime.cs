@@ -8,14 +8,11 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Engine.FrameTime;
-        public static float time => Engine.Time;
     }
 
     public static class Random
     {
-        private static System.Random _random = new System.Random();
-
-        public static void InitState(int seed) => _random = new System.Random(seed);
+        private static readonly System.Random _random = new System.Random();
 
         /// <summary>The upper bound is exclusive.</summary>
         public static int Range(int minInclusive, int maxExclusive) => _random.Next(minInclusive, maxExclusive);
