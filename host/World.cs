@@ -342,12 +342,16 @@ namespace Host
             place.AddComponent<T>().Set("WorldPlaceObject", place.GetComponent<WorldPlaceObject>())
                 .Set("_baseInteractionConfig", _useConfig).Set("_canInteract", canInteract);
 
-        /// <summary>Where the item is brought: the place takes only that item in hand.</summary>
-        private void Bring(GameObject place, DialogNodeGraph graph, QuestType bring, string item)
+        /// <summary>
+        /// Where the item is brought: the place takes only that item in hand. A place that also
+        /// offers its chain is shown only while the item is held during its quest.
+        /// </summary>
+        private void Bring(GameObject place, DialogNodeGraph graph, QuestType bring, string item, bool shared = true)
         {
             var dialog = Interact<WorldPlaceItemDialogComponent>(place).Set("_config", Items[item]).Set("_dialogNodeGraph", graph);
-            place.AddComponent<WorldPlaceBringItemComponent>().Set("_questType", bring).Set("_itemConfig", Items[item])
-                .Set("_baseInteractComponent", dialog);
+            if (shared)
+                place.AddComponent<WorldPlaceBringItemComponent>().Set("_questType", bring).Set("_itemConfig", Items[item])
+                    .Set("_baseInteractComponent", dialog);
             _placeQuests.Add(place.AddComponent<WorldPlaceQuestComponent>().Set("QuestType", bring)
                 .Set("_worldPlaceItemInteract", dialog));
         }
@@ -378,7 +382,7 @@ namespace Host
             farmer.GetComponent<NPCDialogStarter>().Set("dialogGraph", farmerGraph).Set("interactionKey", KeyCode.E);
             Chain("Farmer", farmerAnswers, farmer, "FarmerQuest", QuestType.Farmer_GetApple, QuestType.Farmer_BringApple,
                 WorldPlaceType.Farmer, "Apple", "Gunpowder", "Bring me an apple from the orchard, and the gunpowder is yours.");
-            Bring(Place("Farmer's barn", WorldPlaceType.Farmer, new Vector3(-8, 0, 13)), farmerGraph, QuestType.Farmer_BringApple, "Apple");
+            Bring(Place("Farmer's barn", WorldPlaceType.Farmer, new Vector3(-8, 0, 13)), farmerGraph, QuestType.Farmer_BringApple, "Apple", false);
             Pickup("Apple", new Vector3(-8, 0, 24));
             farmer.AddComponent<AnswerQuestObserver>().Set("_answerDialogQuest", farmer.GetComponent<AnswerDialogQuest>())
                 .Set("_itemConfig", Items["Apple"]);

@@ -23,7 +23,7 @@ namespace Game.Core
 
         private void Awake()
         {
-            _pauseMainMenuButton.onClick.AddListener(ShowMainMenu);
+            _pauseMainMenuButton.onClick.AddListener(ResumeToMainMenu);
             _gameEndMainMenuButton.onClick.AddListener(ShowMainMenu);
         }
 
@@ -49,6 +49,12 @@ namespace Game.Core
                 _menuService.ShowMenu(MenuType.None);
                 _gameManager.ResumeGame();
             }
+        }
+
+        private void ResumeToMainMenu()
+        {
+            _gameManager.ResumeGame();
+            ShowMainMenu();
         }
 
         private void ShowMainMenu()

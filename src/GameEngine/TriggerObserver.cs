@@ -37,6 +37,9 @@ namespace Game.GameEngine
 
         public virtual void FinishGame()
         {
+            var player = PlayerService.GetPlayer();
+            player.UnsubscribeOnEvent<Collider>(TriggerAPI.ENTERED_EVENT, OnEntered);
+            player.UnsubscribeOnEvent<Collider>(TriggerAPI.EXITED_EVENT, OnExited);
         }
         
         protected virtual void OnEntered(Collider other)

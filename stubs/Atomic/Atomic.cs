@@ -111,5 +111,8 @@ namespace Atomic.Extensions
     {
         public static void SubscribeOnEvent<T>(this AtomicEntity entity, string key, Action<T> action) =>
             entity.Get<IAtomicEvent<T>>(key).Subscribe(action);
+
+        public static void UnsubscribeOnEvent<T>(this AtomicEntity entity, string key, Action<T> action) =>
+            entity.Get<IAtomicEvent<T>>(key).Unsubscribe(action);
     }
 }

@@ -80,7 +80,15 @@ namespace UnityEngine
         internal void Send(string message, object argument = null)
         {
             var method = Find(GetType(), message, argument != null);
-            method?.Invoke(this, argument == null ? null : new[] { argument });
+            try
+            {
+                method?.Invoke(this, argument == null ? null : new[] { argument });
+            }
+            catch (TargetInvocationException exception)
+            {
+                // As in Unity: the exception is printed, and the frame goes on.
+                Debug.LogError(exception.InnerException);
+            }
         }
 
         private static MethodInfo Find(Type type, string message, bool hasArgument)

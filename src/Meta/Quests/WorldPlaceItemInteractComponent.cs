@@ -16,8 +16,9 @@ namespace Game.Meta.Quests
 
         public override void StartInteract()
         {
+            _inventory.ActiveItemChanged += OnActiveItemChanged;
             Debug.Log($"Inventory active item = {_inventory.ActiveItem}");
-            // With nothing selected, no prompt is offered for this visit.
+            // With nothing selected, no prompt is offered until the item is chosen.
             if (_inventory.ActiveItem == null)
             {
                 IsInteractable = false;
@@ -35,9 +36,6 @@ namespace Game.Meta.Quests
             }
         }
 
-        /// <summary>
-        /// Never subscribed to the inventory in this code, so it never runs.
-        /// </summary>
         private void OnActiveItemChanged(InventoryItem item, int index)
         {
             if(item == null)
@@ -52,6 +50,7 @@ namespace Game.Meta.Quests
 
         public override void FinishInteract()
         {
+            _inventory.ActiveItemChanged -= OnActiveItemChanged;
             if (IsInteractable)
             {
                 PlayerInteractComponent.RemoveInteraction();

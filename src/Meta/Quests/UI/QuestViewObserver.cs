@@ -6,7 +6,7 @@ namespace Game.Meta.Quests.UI
     /// <summary>
     /// Keeps the quest list view in step with quest start and finish.
     /// </summary>
-    public class QuestViewObserver : IGameInitListener, IGameFinishListener
+    public class QuestViewObserver : IGameStartListener, IGameFinishListener
     {
         private readonly QuestListView _questListView;
 
@@ -18,7 +18,7 @@ namespace Game.Meta.Quests.UI
             _questManager = questManager;
         }
 
-        public void InitGame()
+        public void StartGame()
         {
             _questManager.QuestStarted += OnQuestStarted;
             _questManager.QuestFinished += OnQuestCompleted;
