@@ -61,6 +61,17 @@ namespace Game.Tests
             Do("click Start");
             Assert.False(World.Comic.IsComicShowing);
             Assert.True(World.Player.MovementInput.IsEnable);
+            Assert.Equal(1f, World.Windmill.Speed);
+
+            // After the new start each place is reported once and the quest list follows the quests.
+            Walk("Horizontal", -1, 64);
+            var output = Output();
+            Assert.Contains("Add interactable Fishing", output);
+            Assert.DoesNotContain("existing interactable", output);
+            Walk("Horizontal", 1, 32);
+            Walk("Vertical", 1, 32);
+            Do("key E", "key Return", "answer 1");
+            Assert.Contains("Get the apple for the farmer", Program.Look(World));
 
             Get<MenuController>().CanPause(false);
             Do("key Escape");
@@ -152,6 +163,9 @@ namespace Game.Tests
             Walk("Horizontal", -1, 64);
             Do("wait 2");
             Assert.Equal("Use", Text(World.Interaction, "interactionDescriptionLabel"));
+            Walk("Horizontal", 1, 12);
+            Assert.DoesNotContain("prompt:", Program.Look(World));
+            Walk("Horizontal", -1, 12);
             Do("key E", "wait 5");
             Assert.True(Get<Inventory>().FindItem("Fish"));
             Assert.Contains("[sound] FishSound", Output());
@@ -163,6 +177,17 @@ namespace Game.Tests
             Do("key E", "wait 2");
             Assert.Equal(1, Get<Inventory>().Count);
             Assert.DoesNotContain("FishSound", Output());
+
+            // An item place: choosing the right item while there offers its prompt, elsewhere not.
+            Get<Inventory>().AddItem(World.Items["Apple"]);
+            World.Player.transform.position = new Vector3(-8, 0, 13);
+            Do("wait 2");
+            Assert.DoesNotContain("prompt:", Program.Look(World));
+            Do("key Alpha2", "wait 2");
+            Assert.Contains("prompt: [E] Use", Program.Look(World));
+            Walk("Horizontal", 1, 12);
+            Do("key Alpha1", "key Alpha2", "wait 2");
+            Assert.DoesNotContain("prompt:", Program.Look(World));
         }
 
         [Fact]
@@ -179,7 +204,9 @@ namespace Game.Tests
 
             Do("answer 1");
             Assert.True(Get<QuestManager>().IsQuestCompleting(QuestType.Farmer_GetApple));
-            Assert.DoesNotContain("Can I help you?", Output());
+            var answers = (cherrydev.AnswerNode)Object.FindObjectsOfType<Game.Gameplay.DialogSystem.NPCDialogStarter>().Single()
+                .Get<cherrydev.DialogNodeGraph>("dialogGraph").nodesList[1];
+            Assert.DoesNotContain(answers.Answers, answer => answer.Text == "Can I help you?");
 
             World.Player.transform.position = new Vector3(-8, 0, 0);
             Do("wait 1");
@@ -304,7 +331,10 @@ namespace Game.Tests
             Assert.Equal(0, inventory.Count);
 
             var provider = Object.FindObjectsOfType<WorldPlaceQuestProvider>().Single();
-            provider.GetQuestComponent(QuestType.Seller_BringPants).Activate();
+            var sellerPlace = provider.GetQuestComponent(QuestType.Seller_BringPants);
+            Assert.Equal("Seller", sellerPlace.name);
+            sellerPlace.Activate();
+            Assert.True(sellerPlace.Get<BaseInteractComponent>("_worldPlaceItemInteract").CanInteract);
             Assert.Throws<System.ArgumentException>(() => provider.GetQuestComponent(QuestType.CannonFire));
 
             var timer = new Game.Gameplay.Player.Timer();
