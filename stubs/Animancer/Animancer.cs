@@ -69,11 +69,6 @@ namespace Animancer
     /// <summary>Plays its one clip on its own.</summary>
     public class SoloAnimation : MonoBehaviour
     {
-        public AnimationClip Clip;
-
         public float Speed { get; set; } = 1f;
-        public float Time { get; private set; }
-
-        private void Update() => Time += UnityEngine.Time.deltaTime * Speed;
     }
 }

@@ -42,7 +42,6 @@ namespace Atomic.Elements
 
     public interface IAtomicEvent<T>
     {
-        void Invoke(T value);
         void Subscribe(Action<T> action);
         void Unsubscribe(Action<T> action);
     }
@@ -76,12 +75,6 @@ namespace Atomic.Elements
     public class AtomicEvent
     {
         private readonly List<Action> _subscribers = new List<Action>();
-
-        public void Invoke()
-        {
-            foreach (var subscriber in _subscribers.ToList())
-                subscriber();
-        }
 
         public void Subscribe(Action action) => _subscribers.Add(action);
 

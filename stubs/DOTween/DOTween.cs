@@ -9,19 +9,11 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
+    /// <summary>OutQuad, the default ease, comes first, so a field left unset eases with it.</summary>
     public enum Ease
     {
-        Unset,
-        Linear,
-        InSine,
-        OutSine,
-        InOutSine,
-        InQuad,
         OutQuad,
-        InOutQuad,
-        InCubic,
-        OutCubic,
-        InOutCubic,
+        Linear,
         InBack,
         OutBack,
     }
@@ -68,14 +60,6 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return t;
-                case Ease.InSine: return 1f - (float)Math.Cos(t * Math.PI / 2);
-                case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
-                case Ease.InOutSine: return -((float)Math.Cos(Math.PI * t) - 1f) / 2f;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - (-2f * t + 2f) * (-2f * t + 2f) / 2f;
-                case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: return 1f - (1f - t) * (1f - t) * (1f - t);
-                case Ease.InOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - (float)Math.Pow(-2f * t + 2f, 3) / 2f;
                 case Ease.InBack: return (back + 1f) * t * t * t - back * t * t;
                 case Ease.OutBack: return 1f + (back + 1f) * (float)Math.Pow(t - 1f, 3) + back * (float)Math.Pow(t - 1f, 2);
                 default: return 1f - (1f - t) * (1f - t);

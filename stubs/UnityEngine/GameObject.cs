@@ -15,24 +15,15 @@ namespace UnityEngine
         public int layer;
 
         public Transform transform { get; private set; }
-        public GameObject gameObject => this;
         public bool activeSelf => ActiveSelfValue;
         public bool activeInHierarchy =>
             ActiveSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             transform = (Transform)Attach(new Transform());
-            if (components == null)
-                return;
             Engine.AddToScene(this);
-            foreach (var type in components)
-                AddComponent(type);
         }
 
         internal Component ReplaceTransform(Type type)

@@ -23,16 +23,15 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = clip != null;
-            if (isPlaying)
+            if (clip != null)
                 Console.WriteLine($"[sound] {clip.name} {volume:0.##}");
         }
 
-        public void Stop() => isPlaying = false;
+        public void Stop()
+        {
+        }
 
         public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f)
         {
@@ -102,8 +101,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) => _listeners.Add(call);
-
-        public void RemoveListener(UnityAction<T0> call) => _listeners.Remove(call);
 
         public void Invoke(T0 arg0)
         {

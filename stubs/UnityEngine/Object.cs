@@ -30,8 +30,6 @@ namespace UnityEngine
 
         public override string ToString() => $"{name} ({GetType().Name})";
 
-        public static T Instantiate<T>(T original) where T : Object => Cloner.Clone(original, null, null, null);
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Cloner.Clone(original, null, position, rotation);
 
@@ -54,7 +52,7 @@ namespace UnityEngine
             Engine.SceneObjects.SelectMany(go => go.Components).OfType<T>().ToArray();
     }
 
-    /// <summary>Clones a GameObject with its children and components, as Instantiate does.</summary>
+    /// <summary>Clones a GameObject with its components, as Instantiate does.</summary>
     internal static class Cloner
     {
         public static T Clone<T>(T original, Transform parent, Vector3? position, Quaternion? rotation) where T : Object
@@ -82,7 +80,7 @@ namespace UnityEngine
 
         private static GameObject CopyObject(GameObject source, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(source.name, null) { tag = source.tag, layer = source.layer };
+            var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
             copy.ActiveSelfValue = source.activeSelf;
             map[source] = copy;
             foreach (var component in source.Components)
@@ -95,8 +93,6 @@ namespace UnityEngine
             copy.transform.localPosition = source.transform.localPosition;
             copy.transform.localRotation = source.transform.localRotation;
             copy.transform.localScale = source.transform.localScale;
-            foreach (var child in source.transform.Children.ToList())
-                CopyObject(child.gameObject, map).transform.SetParent(copy.transform, false);
             return copy;
         }
 
@@ -110,18 +106,7 @@ namespace UnityEngine
                 field.SetValue(to, Remap(field.GetValue(from), map));
         }
 
-        private static object Remap(object value, Dictionary<Object, Object> map)
-        {
-            if (value is Object obj)
-                return map.TryGetValue(obj, out var mapped) ? mapped : obj;
-            if (value is System.Collections.IList list && value.GetType().IsGenericType)
-            {
-                var copy = (System.Collections.IList)Activator.CreateInstance(value.GetType());
-                foreach (var item in list)
-                    copy.Add(Remap(item, map));
-                return copy;
-            }
-            return value;
-        }
+        private static object Remap(object value, Dictionary<Object, Object> map) =>
+            value is Object obj && map.TryGetValue(obj, out var mapped) ? mapped : value;
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics: plain shapes, no engine. Colliders are spheres or boxes at their
+// Stand-in for Unity's physics: plain shapes, no engine. Colliders are spheres at their
 // transform; a CharacterController stands on a ground plane at y = 0; a Rigidbody moves by its
 // velocity; triggers report enter and exit once a frame, after the updates.
 using System.Collections.Generic;
@@ -17,7 +17,7 @@ namespace UnityEngine
 
         internal abstract bool Overlaps(Vector3 center, float radius);
 
-        internal virtual bool Overlaps(Collider other) => other.Overlaps(this);
+        internal abstract bool Overlaps(Collider other);
     }
 
     public class SphereCollider : Collider
@@ -42,46 +42,6 @@ namespace UnityEngine
             if (distance < 0)
                 distance = along + Mathf.Sqrt(squared);
             return distance < 0 ? float.PositiveInfinity : distance;
-        }
-    }
-
-    public class BoxCollider : Collider
-    {
-        public Vector3 center;
-        public Vector3 size = Vector3.one;
-
-        private Vector3 Min => transform.position + center - size * 0.5f;
-        private Vector3 Max => transform.position + center + size * 0.5f;
-
-        private Vector3 ClosestPoint(Vector3 point) =>
-            new Vector3(Mathf.Clamp(point.x, Min.x, Max.x), Mathf.Clamp(point.y, Min.y, Max.y),
-                Mathf.Clamp(point.z, Min.z, Max.z));
-
-        internal override bool Overlaps(Vector3 point, float reach) => (ClosestPoint(point) - point).magnitude <= reach;
-
-        internal override bool Overlaps(Collider other) =>
-            other is BoxCollider box
-                ? Min.x <= box.Max.x && box.Min.x <= Max.x && Min.y <= box.Max.y && box.Min.y <= Max.y &&
-                  Min.z <= box.Max.z && box.Min.z <= Max.z
-                : other.Overlaps(this);
-
-        internal override float RayDistance(Ray ray)
-        {
-            float near = 0, far = float.PositiveInfinity;
-            for (var axis = 0; axis < 3; axis++)
-            {
-                float origin = ray.origin[axis], direction = ray.direction[axis];
-                if (Mathf.Abs(direction) < 1e-6f)
-                {
-                    if (origin < Min[axis] || origin > Max[axis])
-                        return float.PositiveInfinity;
-                    continue;
-                }
-                float t1 = (Min[axis] - origin) / direction, t2 = (Max[axis] - origin) / direction;
-                near = Mathf.Max(near, Mathf.Min(t1, t2));
-                far = Mathf.Min(far, Mathf.Max(t1, t2));
-            }
-            return near <= far ? near : float.PositiveInfinity;
         }
     }
 
@@ -129,7 +89,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
         public Transform transform => collider.transform;
     }
 
@@ -150,7 +109,7 @@ namespace UnityEngine
                 if (distance > best)
                     continue;
                 best = distance;
-                hit = new RaycastHit { collider = collider, distance = distance, point = ray.GetPoint(distance) };
+                hit = new RaycastHit { collider = collider, point = ray.GetPoint(distance) };
             }
             return hit.collider != null;
         }

@@ -16,8 +16,6 @@ namespace UnityEngine
 
         /// <summary>The upper bound is exclusive.</summary>
         public static int Range(int minInclusive, int maxExclusive) => _random.Next(minInclusive, maxExclusive);
-
-        public static float Range(float min, float max) => min + (float)_random.NextDouble() * (max - min);
     }
 
     public static class Debug

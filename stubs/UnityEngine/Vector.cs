@@ -16,14 +16,12 @@ namespace UnityEngine
 
         public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 operator *(float d, Vector2 v) => new Vector2(v.x * d, v.y * d);
-        public static Vector2 operator *(Vector2 v, float d) => d * v;
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
     [Serializable]
-    public struct Vector3 : IEquatable<Vector3>
+    public struct Vector3
     {
         public float x, y, z;
 
@@ -33,8 +31,6 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
         }
-
-        public float this[int index] => index == 0 ? x : index == 1 ? y : z;
 
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
@@ -70,9 +66,6 @@ namespace UnityEngine
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
         public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
-        public bool Equals(Vector3 other) => this == other;
-        public override bool Equals(object other) => other is Vector3 v && this == v;
-        public override int GetHashCode() => HashCode.Combine(x, y, z);
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
@@ -195,7 +188,6 @@ namespace UnityEngine
         public static float Abs(float f) => Math.Abs(f);
         public static float Acos(float f) => (float)Math.Acos(f);
         public static float Min(float a, float b) => Math.Min(a, b);
-        public static float Max(float a, float b) => Math.Max(a, b);
         public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
         public static float Clamp01(float value) => Math.Clamp(value, 0f, 1f);
         public static int RoundToInt(float f) => (int)Math.Round(f);

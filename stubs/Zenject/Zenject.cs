@@ -1,6 +1,6 @@
 // Stand-in for Zenject (dependency injection): a small container of its own. Bindings give
 // instances from an object, from the scene, or by construction; [Inject] fills constructors,
-// fields, properties and methods; a List<T> gets every binding of T.
+// fields and methods; a List<T> gets every binding of T.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using UnityEngine;
 
 namespace Zenject
 {
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Method |
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Method |
                     AttributeTargets.Constructor | AttributeTargets.Parameter)]
     public sealed class InjectAttribute : Attribute
     {
@@ -132,8 +132,6 @@ namespace Zenject
             {
                 foreach (var field in type.GetFields(Members).Where(f => f.IsDefined(typeof(InjectAttribute))))
                     field.SetValue(instance, Resolve(field.FieldType));
-                foreach (var property in type.GetProperties(Members).Where(p => p.IsDefined(typeof(InjectAttribute))))
-                    property.SetValue(instance, Resolve(property.PropertyType));
                 foreach (var method in type.GetMethods(Members).Where(m => m.IsDefined(typeof(InjectAttribute))))
                     method.Invoke(instance, method.GetParameters().Select(p => Resolve(p.ParameterType)).ToArray());
             }

@@ -10,7 +10,10 @@ namespace Game.Core.Installers
 
         public override void InstallBindings()
         {
-            Container.Bind<AudioStorageSO>().FromInstance(_audioStorage).AsSingle();
+            Container
+                .Bind<AudioStorageSO>()
+                .FromInstance(_audioStorage)
+                .AsSingle();
 
             // Only the presenters' interfaces are bound, so they are resolved through those, for
             // example as game listeners.

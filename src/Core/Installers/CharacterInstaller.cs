@@ -30,7 +30,10 @@ namespace Game.Core.Installers
                 .AsCached()
                 .NonLazy();
 
-            Container.BindInterfacesTo<PermanentParticle>().FromComponentsInHierarchy(includeInactive: true).AsCached();
+            Container
+                .BindInterfacesTo<PermanentParticle>()
+                .FromComponentsInHierarchy(includeInactive: true)
+                .AsCached();
         }
     }
 }

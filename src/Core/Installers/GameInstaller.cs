@@ -126,21 +126,65 @@ namespace Game.Core.Installers
                 .AsCached()
                 .NonLazy();
 
-            Container.Bind<HudService>().FromComponentInHierarchy(includeInactive: true).AsCached();
-            Container.Bind<Compass>().FromComponentInHierarchy(includeInactive: true).AsCached();
+            Container
+                .Bind<HudService>()
+                .FromComponentInHierarchy(includeInactive: true)
+                .AsCached();
+
+            Container
+                .Bind<Compass>()
+                .FromComponentInHierarchy(includeInactive: true)
+                .AsCached();
 
             // World places: the plain interactors are shared, and every place component is a game
             // listener.
-            Container.Bind<WorldPlaceInteractor>().AsCached();
-            Container.Bind<WorldPlaceVisitInteractor>().AsCached();
-            Container.BindInterfacesAndSelfTo<WorldPlaceVisitor>().AsCached().NonLazy();
-            Container.Bind<WorldPlaceService>().FromComponentInHierarchy(includeInactive: true).AsCached();
-            Container.BindInterfacesTo<WorldPlaceInstaller>().FromComponentInHierarchy(includeInactive: true).AsCached();
-            Container.BindInterfacesTo<BaseInteractComponent>().FromComponentsInHierarchy(includeInactive: true).AsCached();
-            Container.BindInterfacesTo<WorldPlaceAddItemComponent>().FromComponentsInHierarchy(includeInactive: true).AsCached();
-            Container.BindInterfacesTo<WorldPlaceBringItemComponent>().FromComponentsInHierarchy(includeInactive: true).AsCached();
-            Container.Bind<CannonPlace>().FromComponentInHierarchy(includeInactive: true).AsCached();
-            Container.BindInterfacesAndSelfTo<HelicopterController>().FromComponentInHierarchy(includeInactive: true).AsCached();
+            Container
+                .Bind<WorldPlaceInteractor>()
+                .AsCached();
+
+            Container
+                .Bind<WorldPlaceVisitInteractor>()
+                .AsCached();
+
+            Container
+                .BindInterfacesAndSelfTo<WorldPlaceVisitor>()
+                .AsCached()
+                .NonLazy();
+
+            Container
+                .Bind<WorldPlaceService>()
+                .FromComponentInHierarchy(includeInactive: true)
+                .AsCached();
+
+            Container
+                .BindInterfacesTo<WorldPlaceInstaller>()
+                .FromComponentInHierarchy(includeInactive: true)
+                .AsCached();
+
+            Container
+                .BindInterfacesTo<BaseInteractComponent>()
+                .FromComponentsInHierarchy(includeInactive: true)
+                .AsCached();
+
+            Container
+                .BindInterfacesTo<WorldPlaceAddItemComponent>()
+                .FromComponentsInHierarchy(includeInactive: true)
+                .AsCached();
+
+            Container
+                .BindInterfacesTo<WorldPlaceBringItemComponent>()
+                .FromComponentsInHierarchy(includeInactive: true)
+                .AsCached();
+
+            Container
+                .Bind<CannonPlace>()
+                .FromComponentInHierarchy(includeInactive: true)
+                .AsCached();
+
+            Container
+                .BindInterfacesAndSelfTo<HelicopterController>()
+                .FromComponentInHierarchy(includeInactive: true)
+                .AsCached();
         }
     }
 }

@@ -36,7 +36,9 @@ namespace Game.Core.Installers
                 .NonLazy();
 
             // Keys 1 to 4 and the wheel are read on the game's update.
-            Container.BindInterfacesTo<InventoryInputHandler>().AsCached();
+            Container
+                .BindInterfacesTo<InventoryInputHandler>()
+                .AsCached();
         }
     }
 }

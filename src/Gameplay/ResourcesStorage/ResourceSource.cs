@@ -5,7 +5,7 @@ using System.Linq;
 namespace Game.Gameplay.ResourcesStorage
 {
     /// <summary>
-    /// Amounts by resource type; a type never set holds zero, and no amount goes below zero.
+    /// Amounts by resource type; a type never set holds zero.
     /// </summary>
     public sealed class ResourceSource
     {
@@ -31,7 +31,7 @@ namespace Game.Gameplay.ResourcesStorage
 
         public void Minus(ResourceType type, int amount)
         {
-            SetValue(type, Math.Max(0, this[type] - amount));
+            SetValue(type, this[type] - amount);
         }
 
         public ResourceData[] GetAll()
