@@ -144,8 +144,8 @@ namespace Host
             Player.MovementInput = go.GetComponent<PlayerMovementInput>();
             Player.CameraController = go.GetComponent<PlayerCameraController>();
             Player.Set("_triggerComponent", go.GetComponent<TriggerComponent>());
-            // A jump of about a metre: the movement scales the vertical speed by its move speed.
-            go.GetComponent<PlayerMovement>().Set("_player", Player).Set("jumpSpeed", 0.2f);
+            // A jump of a metre.
+            go.GetComponent<PlayerMovement>().Set("_player", Player).Set("jumpSpeed", 1f);
             go.GetComponent<PlayerController>().Set("_player", Player);
             var animancer = go.GetComponent<AnimancerComponent>();
             foreach (var clip in new[] { "MainHero_Run", "MainHero_Idle", "MainHero_Jump2", "MainHero_Fly", "MainHero_Fire" })

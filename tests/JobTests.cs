@@ -98,13 +98,16 @@ namespace Game.Tests
             Assert.True(World.Player.transform.position.y > 0.3f);
             Assert.Contains("[sound] JumpSound 0.2", Output());
             var clips = new System.Collections.Generic.List<string> { Clip() };
+            var peak = 0f;
             for (var frame = 0; frame < 20; frame++)
             {
                 Do("wait 1");
+                peak = System.Math.Max(peak, World.Player.transform.position.y);
                 if (clips.Last() != Clip())
                     clips.Add(Clip());
             }
             Assert.Equal(new[] { "MainHero_Jump2", "MainHero_Fly", "MainHero_Idle" }, clips);
+            Assert.InRange(peak, 1f, 2f);
             Assert.Equal(0f, World.Player.transform.position.y);
         }
 
@@ -112,7 +115,19 @@ namespace Game.Tests
         public void LookingAtThePosterPromptsItsKeyAndTheKeyUsesIt()
         {
             StartGame();
+            // A pickup in front of the poster is offered once it can be taken, and the poster when
+            // it goes.
+            var apple = Object.FindObjectsOfType<Game.Gameplay.Interaction.InventoryItemInteraction>()
+                .Single(pickup => pickup.ItemConfig.name == "Apple");
+            var orchard = apple.transform.position;
+            apple.transform.position = new Vector3(16, 0, -2.5f);
             Walk("Horizontal", 1, 64);
+            Do("wait 2");
+            Assert.DoesNotContain("prompt:", Program.Look(World));
+            apple.Activate();
+            Do("wait 2");
+            Assert.Equal("Take", Text(World.Interaction, "interactionDescriptionLabel"));
+            apple.transform.position = orchard;
             Do("wait 5");
             Assert.True(World.Interaction.gameObject.activeSelf);
             Assert.Equal("E", Text(World.Interaction, "interactionKeyLabel"));
@@ -123,7 +138,11 @@ namespace Game.Tests
             Assert.False(World.Interaction.gameObject.activeSelf);
 
             Walk("Horizontal", 1, 12);
+            World.Player.InteractComponent.Deactivate();
             Do("wait 5", "key E");
+            Assert.DoesNotContain("PosterSound", Output());
+            World.Player.InteractComponent.Activate();
+            Do("key E");
             var output = Output();
             Assert.Contains("[sound] InteractionSound", output);
             Assert.Contains("[sound] PosterSound", output);
@@ -196,6 +215,7 @@ namespace Game.Tests
             StartGame();
             Walk("Horizontal", -1, 32);
             Walk("Vertical", 1, 32);
+            Assert.Contains("prompt: [E]", Program.Look(World));
             Do("key E");
             Assert.True(World.Dialog.IsDialogStarted);
             Assert.False(World.Player.MovementInput.IsEnable);
@@ -236,7 +256,14 @@ namespace Game.Tests
         [Fact]
         public void CannonBreaksTheDomeAndTheWizardsAnswerEndsTheGame()
         {
+            Play("the flyover");
+            Do("wait 20", "key Escape");
+            var paused = World.Helicopter.transform.position;
+            Do("wait 20");
+            Assert.Equal(paused, World.Helicopter.transform.position);
+            Do("key Escape");
             Play("the wizard");
+            Assert.DoesNotContain(Object.FindObjectsOfType<SphereCollider>(), collider => collider.name == "Gold");
             var output = Output();
             Assert.Contains("[sound] CannonShotSound", output);
             Assert.Contains("[sound] DomeBreakingSound", output);

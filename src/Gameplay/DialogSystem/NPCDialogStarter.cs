@@ -44,6 +44,7 @@ namespace Game.Gameplay.DialogSystem
             if (!collider.CompareTag("Player")) { return; }
 
             interactionView.SetKey(interactionKey.ToString());
+            interactionView.Show();
             canInteract = true;
         }
 

@@ -55,18 +55,21 @@ namespace Game.Gameplay.Interaction
 
             if (hit.transform.TryGetComponent(out IInteractable interactable))
             {
-                // While one target is held, a different interactable hit by the ray is ignored
-                // until the ray loses its current hit.
+                // The held target stays while the ray is on it; a different interactable hit by
+                // the ray replaces it.
                 if (_hasInteractable)
                 {
-                    return;
+                    if (interactable == _interactable)
+                        return;
+
+                    _interactComponent.RemoveInteraction();
                 }
                 
-                // AddInteractable refuses targets with CanInteract false, yet the flag below is
-                // still set, so a later miss pops whatever entry is on top.
+                // AddInteractable refuses targets with CanInteract false, so only a pushed target
+                // is held and popped by a later miss.
                 _interactComponent.AddInteractable(interactable);
                 _interactable = interactable;
-                _hasInteractable = true;
+                _hasInteractable = interactable.CanInteract;
                 return;
             }
             

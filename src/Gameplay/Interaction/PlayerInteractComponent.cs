@@ -56,12 +56,12 @@ namespace Game.Gameplay.Interaction
         }
 
         /// <summary>
-        /// Key polling follows the stack only; Deactivate clears the view but does not stop
+        /// Key polling follows the stack while enabled; Deactivate clears the view and stops
         /// interaction.
         /// </summary>
         private void Update()
         {
-            if (Interactable != null)
+            if (_isEnable && Interactable != null)
             {
                 HandleInteract();
             }

@@ -141,11 +141,10 @@ namespace Game.Gameplay.Player
             var movementVector = verticalMove * forwardDirection.normalized +
                                  horizontalMove * rightDirection.normalized;
 
-            // Vertical velocity is scaled by moveSpeed and deltaTime as well, so with moveSpeed 5
-            // a vertical velocity of -0.5 moves down 2.5 units per second.
-            velocityXZ = moveSpeed *
-                         Time.deltaTime *
-                         (movementVector + verticalVelocity * Vector3.up);
+            // Only the input is scaled by moveSpeed; vertical velocity is in units per second, so
+            // a vertical velocity of -0.5 moves down 0.5 units per second.
+            velocityXZ = Time.deltaTime *
+                         (moveSpeed * movementVector + verticalVelocity * Vector3.up);
             characterController.Move(velocityXZ);
             _player.IsMoving.Value = movementVector != Vector3.zero;
 

@@ -36,7 +36,7 @@ namespace Game.Gameplay.WorldPlaces
             shell.velocity = _point.forward * _force;
 
             var particle = Instantiate(_particle, _point.position, Quaternion.identity);
-            Destroy(particle, particle.main.duration);
+            Destroy(particle.gameObject, particle.main.duration);
             
             AudioManager.Instance.PlaySound(_audioStorage.CannonShotSound, 0.75f);
         }

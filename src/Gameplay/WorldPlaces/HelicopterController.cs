@@ -29,11 +29,17 @@ namespace Game.Gameplay.WorldPlaces
         void IGameFinishListener.FinishGame() =>
             _tween?.Play();
 
-        void IGamePauseListener.PauseGame() =>
+        void IGamePauseListener.PauseGame()
+        {
+            _tween?.Pause();
             _helicopter.StopAnimation();
+        }
 
-        void IGameResumeListener.ResumeGame() =>
+        void IGameResumeListener.ResumeGame()
+        {
+            _tween?.Play();
             _helicopter.StartAnimation();
+        }
 
         /// <summary>
         /// Flies the helicopter from the start point to the finish point with its sound, and

@@ -81,9 +81,9 @@ namespace Game.Meta.Quests
                 return;
 
             // Removing the entry first means later lookups by this name fail even while the
-            // component is being destroyed.
+            // pickup is being destroyed.
             _interactions.Remove(keyPair.Key);
-            Destroy(keyPair.Value);
+            Destroy(keyPair.Value.gameObject);
         }
     }
 }

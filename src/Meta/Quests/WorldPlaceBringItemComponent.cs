@@ -48,7 +48,10 @@ namespace Game.Meta.Quests
         private void OnQuestFinished(Quest quest)
         {
             if (quest.QuestType == _questType)
+            {
                 _inventory.ActiveItemChanged -= OnActiveItemChanged;
+                _baseInteractComponent.Deactivate();
+            }
         }
 
         private void OnActiveItemChanged(InventoryItem inventoryItem, int index)
