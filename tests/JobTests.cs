@@ -117,8 +117,7 @@ namespace Game.Tests
             StartGame();
             // A pickup in front of the poster is offered once it can be taken, and the poster when
             // it goes.
-            var apple = Object.FindObjectsOfType<Game.Gameplay.Interaction.InventoryItemInteraction>()
-                .Single(pickup => pickup.ItemConfig.name == "Apple");
+            Get<QuestInventoryItemService>().TryFindItem("Apple", out var apple);
             var orchard = apple.transform.position;
             apple.transform.position = new Vector3(16, 0, -2.5f);
             Walk("Horizontal", 1, 64);
@@ -156,8 +155,7 @@ namespace Game.Tests
             var inventory = Get<Inventory>();
             foreach (var item in new[] { "Fish", "Gold", "Fuse", "Pants" })
                 inventory.AddItem(World.Items[item]);
-            var apple = Object.FindObjectsOfType<Game.Gameplay.Interaction.InventoryItemInteraction>()
-                .Single(pickup => pickup.ItemConfig.name == "Apple");
+            Get<QuestInventoryItemService>().TryFindItem("Apple", out var apple);
             apple.Interact();
             Assert.Equal(4, inventory.Count);
             Assert.False(inventory.FindItem("Apple"));
