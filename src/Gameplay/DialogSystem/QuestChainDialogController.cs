@@ -42,19 +42,19 @@ namespace Game.Gameplay.DialogSystem
 
         private void OnQuestFinished(Quest quest)
         {
-            foreach (var kvp1 in _dialogComponents)
+            foreach (var chain in _dialogComponents)
             {
-                if (kvp1.Key.CompletingQuestType == quest.QuestType)
+                if (chain.Key.CompletingQuestType == quest.QuestType)
                 {
-                    foreach (var kvp2 in _dialogComponents)
+                    foreach (var otherChain in _dialogComponents)
                     {
                         // Skips the chain that just finished and any chain whose completing quest
                         // is done, so completed chains never get their answer back.
-                        if (kvp2.Key.CompletingQuestType != quest.QuestType &&
-                            !_questManager.IsQuestCompleted(kvp2.Key.CompletingQuestType))
+                        if (otherChain.Key.CompletingQuestType != quest.QuestType &&
+                            !_questManager.IsQuestCompleted(otherChain.Key.CompletingQuestType))
                         {
-                            Debug.Log($"Show other chain answer {kvp2.Key.CompletingQuestType}");
-                            kvp2.Value.ShowAnswer();
+                            Debug.Log($"Show other chain answer {otherChain.Key.CompletingQuestType}");
+                            otherChain.Value.ShowAnswer();
                         }
                     }
                 }
@@ -63,19 +63,19 @@ namespace Game.Gameplay.DialogSystem
 
         private void OnQuestStarted(Quest quest)
         {
-            foreach (var kvp1 in _dialogComponents)
+            foreach (var chain in _dialogComponents)
             {
-                if (kvp1.Key.StartQuestType == quest.QuestType)
+                if (chain.Key.StartQuestType == quest.QuestType)
                 {
-                    foreach (var kvp2 in _dialogComponents)
+                    foreach (var otherChain in _dialogComponents)
                     {
                         // The match is on the start type, but the completion check uses the
                         // completing type, so finished chains are left untouched.
-                        if (kvp2.Key.StartQuestType != quest.QuestType &&
-                            !_questManager.IsQuestCompleted(kvp2.Key.CompletingQuestType))
+                        if (otherChain.Key.StartQuestType != quest.QuestType &&
+                            !_questManager.IsQuestCompleted(otherChain.Key.CompletingQuestType))
                         {
-                            Debug.Log($"Hide other chain answer {kvp2.Key.CompletingQuestType}");
-                            kvp2.Value.HideAnswer();
+                            Debug.Log($"Hide other chain answer {otherChain.Key.CompletingQuestType}");
+                            otherChain.Value.HideAnswer();
                         }
                     }
                 }

@@ -48,9 +48,9 @@ namespace Game.Meta.Quests
             _compass.RemoveMarker(_markerData);
         }
 
-        private void OnInteractStarted(WorldPlaceType blackSmith)
+        private void OnInteractStarted(WorldPlaceType worldPlaceType)
         {
-            if (_config.WorldPlaceType != blackSmith)
+            if (_config.WorldPlaceType != worldPlaceType)
                 return;
         }
     }

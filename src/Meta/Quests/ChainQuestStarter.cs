@@ -24,10 +24,10 @@ namespace Game.Meta.Quests
         void IGameInitListener.InitGame()
         {
             // The binding happens at init, so it exists before any dialog can call KeyFunction.
-            _dialogBehaviour.BindExternalFunction(_chainQuestConfig.KeyFunction, OnStartBlackSmithQuest);
+            _dialogBehaviour.BindExternalFunction(_chainQuestConfig.KeyFunction, OnStartChainQuests);
         }
 
-        private void OnStartBlackSmithQuest()
+        private void OnStartChainQuests()
         {
             foreach (var startQuest in _chainQuestConfig.StartQuests)
             {
