@@ -10,7 +10,7 @@ namespace Game.Core.Installers
             // Binds the MonoHelper found in the scene, inactive objects included, and creates it
             // when the container starts.
             Container.Bind<MonoHelper>()
-                .FromComponentsInHierarchy(includeInactive: true)!
+                .FromComponentsInHierarchy(includeInactive: true)
                 .AsSingle()
                 .NonLazy();
         }

@@ -15,7 +15,7 @@ namespace Game.Core.Installers
             Container
                 .BindInterfacesAndSelfTo<SoloAnimationController>()
                 .FromComponentsInHierarchy(includeInactive: true)
-                !.AsCached()
+                .AsCached()
                 .NonLazy();
 
             Container

@@ -23,7 +23,7 @@ namespace Game.Core.Installers
             // PlayerService by its concrete type.
             Container.
                 BindInterfacesAndSelfTo<PlayerService>()
-                .FromComponentsInHierarchy(includeInactive: true)!
+                .FromComponentsInHierarchy(includeInactive: true)
                 .AsCached()
                 .NonLazy();
 
@@ -31,13 +31,13 @@ namespace Game.Core.Installers
             // then expects exactly one in the scene.
             Container.
                 BindInterfacesAndSelfTo<PlayerController>()
-                .FromComponentsInHierarchy(includeInactive: true)!
+                .FromComponentsInHierarchy(includeInactive: true)
                 .AsCached()
                 .NonLazy();
 
             Container
                 .Bind<ResourceStorage>()
-                .FromComponentsInHierarchy(includeInactive: true)!
+                .FromComponentsInHierarchy(includeInactive: true)
                 .AsCached()
                 .NonLazy();
 
@@ -50,31 +50,31 @@ namespace Game.Core.Installers
 
             Container
                 .Bind<InteractionView>()
-                .FromComponentsInHierarchy(includeInactive: true)!
+                .FromComponentsInHierarchy(includeInactive: true)
                 .AsCached()
                 .NonLazy();
 
             Container
                 .BindInterfacesAndSelfTo<ChainQuestStarter>()
-                .FromComponentsInHierarchy(includeInactive: true)!
+                .FromComponentsInHierarchy(includeInactive: true)
                 .AsCached()
                 .NonLazy();
 
             // Without NonLazy, DialogBehaviour is resolved only when something first injects it.
             Container
                 .Bind<DialogBehaviour>()
-                .FromComponentInHierarchy(true)!
+                .FromComponentInHierarchy(true)
                 .AsCached();
 
             Container
                 .BindInterfacesAndSelfTo<AnswerDialogQuest>()
-                .FromComponentsInHierarchy(includeInactive: true)!
+                .FromComponentsInHierarchy(includeInactive: true)
                 .AsCached()
                 .NonLazy();
             
             Container
                 .BindInterfacesAndSelfTo<DialogStartQuestObserver>()
-                .FromComponentsInHierarchy(includeInactive: true)!
+                .FromComponentsInHierarchy(includeInactive: true)
                 .AsCached()
                 .NonLazy();
 
@@ -82,7 +82,7 @@ namespace Game.Core.Installers
             // dictionary keys come from the inspector.
             Container
                 .BindInterfacesAndSelfTo<QuestChainDialogController>()
-                .FromComponentInHierarchy(includeInactive: true)!
+                .FromComponentInHierarchy(includeInactive: true)
                 .AsCached()
                 .NonLazy();
             

@@ -18,7 +18,7 @@ namespace Game.Core.Installers
             // scene.
             Container
                 .Bind<InventoryView>()
-                .FromComponentsInHierarchy(includeInactive: true)!
+                .FromComponentsInHierarchy(includeInactive: true)
                 .AsCached()
                 .NonLazy();
             

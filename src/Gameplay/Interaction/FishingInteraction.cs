@@ -47,8 +47,7 @@ namespace Game.Gameplay.Interaction
             
             // Fishing only pays out while the inventory lacks the item, so repeated use cannot add
             // duplicates.
-            var item = _inventory.FindItem(_config.Item.Name);
-            if (!item)
+            if (!_inventory.FindItem(_config.Item.Name))
             {
                 _worldPlaceInteractComponent.Deactivate();
                 // The place is popped from the player's stack so the prompt disappears right after

@@ -27,7 +27,7 @@ namespace Game.Gameplay.Interaction
         public void Construct(IPlayerService playerService)
         {
             var player = playerService.GetPlayer();
-            _cam = playerService.GetPlayer().CameraController.DefaultCamera;
+            _cam = player.CameraController.DefaultCamera;
             _interactComponent = player.InteractComponent;
         }
 
@@ -87,7 +87,7 @@ namespace Game.Gameplay.Interaction
 
         private void OnDrawGizmos()
         {
-            Debug.DrawRay(_ray.origin, _ray.direction * 5.0f, Color.red);
+            Debug.DrawRay(_ray.origin, _ray.direction * _interactionMaxDistance, Color.red);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Game.Gameplay.Player
 {
     public class PlayerController : MonoBehaviour, IGameStartListener, IGameListener, IGameFinishListener, IGamePauseListener, IGameResumeListener
     {
-        [SerializeField] private global::Game.GameEngine.Player _player;
+        [SerializeField] private Game.GameEngine.Player _player;
 
         private MenuService menuService;
         private DialogBehaviour dialogBehaviour;

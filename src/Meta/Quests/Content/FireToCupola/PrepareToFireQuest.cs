@@ -15,7 +15,7 @@ namespace Game.Meta.Quests.Content.FireToCupola
     public class PrepareToFireQuest : Quest
     {
         [Inject] private WorldPlaceInteractor _worldPlaceInteractor;
-        [Inject] private global::Game.Meta.Inventory.Inventory _inventory;
+        [Inject] private Inventory.Inventory _inventory;
         [Inject] private QuestManager _questManager;
         [Inject] private WorldPlaceService _worldPlaceService;
         [Inject] private Compass _compass;
