@@ -356,12 +356,20 @@ namespace Host
                 .Set("_worldPlaceItemInteract", dialog));
         }
 
+        /// <summary>Something the camera's ray finds: a one-metre ball at head height.</summary>
+        private static GameObject Interactable(string name, Vector3 position, params System.Type[] components)
+        {
+            var go = Make(name, position, null, components);
+            go.layer = InteractableLayer;
+            var collider = go.AddComponent<SphereCollider>();
+            collider.center = new Vector3(0, 1.5f, 0);
+            collider.radius = 1f;
+            return go;
+        }
+
         private GameObject Pickup(string item, Vector3 position)
         {
-            var go = Make(item, position, null, typeof(SphereCollider), typeof(InventoryItemInteraction));
-            go.layer = InteractableLayer;
-            go.GetComponent<SphereCollider>().center = new Vector3(0, 1.5f, 0);
-            go.GetComponent<SphereCollider>().radius = 1f;
+            var go = Interactable(item, position, typeof(InventoryItemInteraction));
             go.GetComponent<InventoryItemInteraction>().Set("_itemConfig", Items[item]).Set("_interactionConfig", _pickupConfig);
             return go;
         }
@@ -425,10 +433,7 @@ namespace Host
             var fishing = Place("Fishing", WorldPlaceType.Fishing, new Vector3(-16, 0, 0));
             fishing.AddComponent<FishingInteraction>().Set("_config", Items["Fish"]).Set("_markerComponent", Surprise(fishing))
                 .Set("_worldPlaceInteractComponent", Interact<WorldPlaceInteractComponent>(fishing));
-            var poster = Make("Poster", new Vector3(16, 0, 0), null, typeof(SphereCollider), typeof(BaseItemInteraction), typeof(PosterAudio));
-            poster.layer = InteractableLayer;
-            poster.GetComponent<SphereCollider>().center = new Vector3(0, 1.5f, 0);
-            poster.GetComponent<SphereCollider>().radius = 1f;
+            var poster = Interactable("Poster", new Vector3(16, 0, 0), typeof(BaseItemInteraction), typeof(PosterAudio));
             poster.GetComponent<BaseItemInteraction>().Set("_interactionConfig", Asset<ItemInteractionConfig>("Read"))
                 .Set("_canInteract", true);
             poster.GetComponent<BaseItemInteraction>().Get<ItemInteractionConfig>("_interactionConfig").Description = "Read the poster";
